@@ -1,0 +1,10 @@
+namespace lorrifen
+{
+    public enum GroupOptions
+    {
+        GroupPackage,
+        SortWeight,
+        SortDate,
+        ThreeGroupingLevels
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorrifen.ViewModels
+{
+    public class ImageGalleryImageViewModel
+    {
+        public string Image { get; set; }
+    }
+}
