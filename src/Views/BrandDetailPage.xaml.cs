@@ -7,6 +7,7 @@ namespace lorrifen.Views
         public BrandDetailPage()
         {
             InitializeComponent();
+            BindingContext = new ViewModels.BrandDetailViewModel();
 
             // When being on the BrandDetailPage route control back button behaviour to:
             // a) circumvent fixed Xamarin.FOrms bug where NavigationPage goes blank after rougly 5-8

@@ -420,7 +420,7 @@ namespace lorrifen.ViewModels
                     galleryImageImages.Add(galleryImageImage);
                 }
 
-                return galleryImageImages.OrderBy(g => g.Width).FirstOrDefault().ImageId;
+                return galleryImageImages.OrderBy(g => int.Parse(g.Width)).FirstOrDefault().ImageId;
             }
 
             return "";
