@@ -350,7 +350,6 @@ public class ItemsView : View
 
     public IEnumerable ItemsSource => (IEnumerable)GetValue(ItemsSourceProperty);
     public DataTemplate ItemTemplate { get => itemTemplate; set { itemTemplate = value; MakeItemViews(); } }
-    public IReadOnlyList<View> ItemViews => itemViews;
 
     void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => MakeItemViews();
 
