@@ -78,9 +78,9 @@ public class BindableObject : INotifyPropertyChanged
             SetValueCore(BindingContextProperty, context);
     }
 
-    internal void ApplyBindings()
+    internal void ApplyAncestorBindings()
     {
-        foreach (var binding in bindings.Values.ToList())
+        foreach (var binding in bindings.Values.Where(b => b.FindsAncestor).ToList())
             binding.Apply();
     }
 
@@ -143,6 +143,7 @@ sealed class BindingExpression
     }
 
     internal BindableProperty Property { get; }
+    internal bool FindsAncestor => binding.Source is RelativeBindingSource;
 
     internal void Detach()
     {

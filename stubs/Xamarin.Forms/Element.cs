@@ -74,7 +74,7 @@ public class Element : BindableObject
     // Ancestor bindings find their source again once the element stands somewhere else in the tree.
     void RefreshBindings()
     {
-        ApplyBindings();
+        ApplyAncestorBindings();
         foreach (var child in logicalChildren)
             child.RefreshBindings();
     }
