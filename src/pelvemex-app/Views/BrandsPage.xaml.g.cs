@@ -7,6 +7,9 @@ namespace lorrifen.Views {
     public partial class BrandsPage : global::Xamarin.Forms.ContentPage {
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private CollectionView BrandsListView;
+
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
             if (global::Xamarin.Forms.Internals.ResourceLoader.IsEnabled) {
                 global::Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery resourceLoadingQuery = new global::Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery();
@@ -102,5 +105,12 @@ namespace lorrifen.Views {
             refreshView.Content = brandsList;
             this.Content = refreshView;
         }
+
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private void __InitComponentRuntime() {
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(BrandsPage));
+            BrandsListView = global::Xamarin.Forms.NameScopeExtensions.FindByName<CollectionView>(this, "BrandsListView");
+        }
     }
 }
+
