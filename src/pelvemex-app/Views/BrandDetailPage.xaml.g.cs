@@ -323,7 +323,7 @@ namespace lorrifen.Views {
         private static ImageSource LoadImageResource(string resourceName) {
             ImageResourceExtension extension = new ImageResourceExtension();
             extension.Source = resourceName;
-            return (ImageSource)((global::Xamarin.Forms.Xaml.IMarkupExtension)extension).ProvideValue(new global::Xamarin.Forms.Xaml.Internals.XamlServiceProvider());
+            return (ImageSource)extension.ProvideValue(new global::Xamarin.Forms.Xaml.Internals.XamlServiceProvider());
         }
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
