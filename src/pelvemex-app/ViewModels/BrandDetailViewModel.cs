@@ -327,8 +327,7 @@ namespace lorrifen.ViewModels
                 {
                     SquidexBrand squidexBrand = brandData.FirstOrDefault();
                     Name = squidexBrand.Data.Name != null ? squidexBrand.Data.Name.FirstOrDefault().Value : "";
-                    string appLogo = squidexBrand.Data?.AppLogo?.FirstOrDefault().Value?.FirstOrDefault();
-                    AppLogo = ASSET_URL_PREFIX + appLogo;
+                    AppLogo = ASSET_URL_PREFIX + squidexBrand.Data?.AppLogo?.FirstOrDefault().Value?.FirstOrDefault();
                     AverageRating = squidexBrand.Data.AverageRating != null ? squidexBrand.Data.AverageRating.FirstOrDefault().Value : "";
 
                     if (squidexBrand.Data.NumberOfReviews != null)
@@ -351,11 +350,9 @@ namespace lorrifen.ViewModels
                     Founder = squidexBrand.Data.Founder != null ? squidexBrand.Data.Founder.FirstOrDefault().Value : "";
                     Ceo = squidexBrand.Data.Ceo != null ? squidexBrand.Data.Ceo.FirstOrDefault().Value : "";
 
-                    string appHqLocationFlag = squidexBrand.Data?.AppHqLocationFlag?.FirstOrDefault().Value?.FirstOrDefault();
-                    AppHqLocationFlag = ASSET_URL_PREFIX + appHqLocationFlag;
+                    AppHqLocationFlag = ASSET_URL_PREFIX + squidexBrand.Data?.AppHqLocationFlag?.FirstOrDefault().Value?.FirstOrDefault();
                     AppHqLocation = squidexBrand.Data.AppHqLocation != null ? squidexBrand.Data.AppHqLocation.FirstOrDefault().Value : "";
-                    string appManufacturerLocationFlag = squidexBrand.Data?.AppManufacturerLocationFlag?.FirstOrDefault().Value?.FirstOrDefault();
-                    AppManufacturerLocationFlag = ASSET_URL_PREFIX + appManufacturerLocationFlag;
+                    AppManufacturerLocationFlag = ASSET_URL_PREFIX + squidexBrand.Data?.AppManufacturerLocationFlag?.FirstOrDefault().Value?.FirstOrDefault();
                     AppManufacturerLocation = squidexBrand.Data.AppManufacturerLocation != null ? squidexBrand.Data.AppManufacturerLocation.FirstOrDefault().Value : "";
                     AppFdaRegistered = squidexBrand.Data.AppFdaRegistered != null ? squidexBrand.Data.AppFdaRegistered.FirstOrDefault().Value : "";
                     AppFdaCleared = squidexBrand.Data.AppFdaCleared != null ? squidexBrand.Data.AppFdaCleared.FirstOrDefault().Value : "";
@@ -366,7 +363,7 @@ namespace lorrifen.ViewModels
 
                     Sizes = await GetCups(squidexBrand, "en-US");
 
-                    List<ImageGalleryImageViewModel> imageGalleyImageViewModels = new List<ImageGalleryImageViewModel>();
+                    List<ImageGalleryImageViewModel> imageGalleryImageViewModels = new List<ImageGalleryImageViewModel>();
 
                     if (squidexBrand.Data.ImageGallery != null && squidexBrand.Data.ImageGallery.FirstOrDefault().Value != null && squidexBrand.Data.ImageGallery.FirstOrDefault().Value.Any())
                     {
@@ -389,10 +386,10 @@ namespace lorrifen.ViewModels
                                     imageGalleryImageViewModel.Image = ASSET_URL_PREFIX + appImageId;
                                 }
 
-                                imageGalleyImageViewModels.Add(imageGalleryImageViewModel);
+                                imageGalleryImageViewModels.Add(imageGalleryImageViewModel);
                             }
 
-                            ImageGalleryImages = imageGalleyImageViewModels;
+                            ImageGalleryImages = imageGalleryImageViewModels;
                         }
                     }
                 }
@@ -431,8 +428,7 @@ namespace lorrifen.ViewModels
             List<Cup> cups = new List<Cup>();
             if (squidexBrand.Data.Sizes != null && squidexBrand.Data.Sizes.FirstOrDefault().Value != null && squidexBrand.Data.Sizes.FirstOrDefault().Value.Any())
             {
-                var sizes = squidexBrand.Data.Sizes.FirstOrDefault();
-                foreach (var sizeId in sizes.Value)
+                foreach (var sizeId in squidexBrand.Data.Sizes.FirstOrDefault().Value)
                 {
                     Cup newCup = new Cup();
                     var size = await DependencyService.Get<IDbAppClient>().GetMenstrualCupByIdAsync(Guid.Parse(sizeId), squidexCultureName);
